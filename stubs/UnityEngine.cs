@@ -80,7 +80,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal Component GetComponent(Type type)
+		public Component GetComponent(Type type)
 		{
 			return components.FirstOrDefault(type.IsInstanceOfType);
 		}
@@ -105,7 +105,7 @@ namespace UnityEngine
 			return Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 		}
 
-		public void SendMessage(string methodName, object value)
+		public void SendMessage(string methodName, params object[] value)
 		{
 			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) b.Call(methodName, value);
 		}
@@ -162,7 +162,7 @@ namespace UnityEngine
 	{
 		private bool despierto;
 		internal bool started;
-		const BindingFlags Todos = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		private static readonly Dictionary<(Type, string, int), MethodInfo> metodos = new Dictionary<(Type, string, int), MethodInfo>();
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -178,7 +178,10 @@ namespace UnityEngine
 		// runs as a coroutine. An exception is printed and the frame goes on, as in Unity.
 		internal void Call(string method, params object[] args)
 		{
-			MethodInfo m = GetType().GetMethods(Todos).FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+			var clave = (GetType(), method, args.Length);
+			if (!metodos.TryGetValue(clave, out MethodInfo m))
+				metodos[clave] = m = GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
 			if (m == null) return;
 			try
 			{
@@ -253,7 +256,8 @@ namespace UnityEngine
 		// The key counts as released during the next frame only.
 		public static void ReleaseKey(KeyCode key) { released.Add(key); }
 
-		public static void Frame(float step)
+		// True when a scene was loaded at the frame's end; its Start calls come in the next frame.
+		public static bool Frame(float step)
 		{
 			frame++;
 			Time.deltaTime = step * Time.timeScale;
@@ -273,7 +277,9 @@ namespace UnityEngine
 				if (c.Ready) c.Step();
 			coroutines.RemoveAll(c => c.stopped);
 			keysUp.Clear();
-			if (pendingScene != null) Load();
+			if (pendingScene == null) return false;
+			Load();
+			return true;
 		}
 
 		private static void Load()

@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test runs the scenes as the example builds them, from cleared prefs in a temporary file,
+/// with what the stand-ins print kept in salida.
+/// </summary>
+public abstract class Partida : IDisposable
+{
+	protected readonly StringWriter salida = new StringWriter();
+	private readonly string prefs = Path.GetTempFileName();
+
+	protected Partida()
+	{
+		PlayerPrefs.UseFile(prefs);
+		PlayerPrefs.DeleteAll();
+		Time.timeScale = 1f;
+		Console.SetOut(salida);
+		Escenas.Registra();
+	}
+
+	public void Dispose()
+	{
+		File.Delete(prefs);
+	}
+
+	protected static void Carga(string escena)
+	{
+		SceneManager.LoadScene(escena);
+		Consola.Ejecuta("wait 0.02");
+	}
+
+	protected static void Ejecuta(params string[] ordenes)
+	{
+		foreach (string orden in ordenes) Consola.Ejecuta(orden);
+	}
+
+	protected static string Escena => SceneManager.GetActiveScene().name;
+
+	protected static GameObject Objeto(string nombre) => Consola.Busca(nombre);
+
+	protected static string Texto(string nombre) => Objeto(nombre).GetComponent<Text>().text;
+}
