@@ -480,6 +480,12 @@ public class JuegoController : MonoBehaviour
     void Update()
     {
 
+        // The task clock counts down in scaled time, so the info dialog, the pause and the success
+        // panels stop it; the time left is the task's time, and more left is better.
+        Globale.tiempo_juego = Mathf.Max(0f, Globale.tiempo_juego - Time.deltaTime);
+        Globale.tiempo_success_float = Globale.tiempo_juego;
+        Globale.tiempo_success = string.Format("{0:00}:{1:00}", Mathf.Floor(Globale.tiempo_juego / 60), Mathf.Floor(Globale.tiempo_juego % 60));
+
         if (Input.GetKeyUp(KeyCode.Escape))
         {
 

@@ -27,7 +27,7 @@ namespace UnityStandardAssets.Vehicles.Car
 		public void Move(float steering, float accel, float footbrake, float handbrake)
 		{
 			float empuje = handbrake > 0f ? 0f : Mathf.Clamp01(accel) - Mathf.Clamp01(-footbrake);
-			transform.Rotate(Vector3.up, steering * empuje * turnSpeed * Time.deltaTime);
+			transform.Rotate(Vector3.up, Math.Clamp(steering, -1f, 1f) * empuje * turnSpeed * Time.deltaTime);
 			double yaw = transform.eulerAngles.y * Math.PI / 180;
 			transform.position = transform.position + new Vector3((float)Math.Sin(yaw), 0f, (float)Math.Cos(yaw)) * (empuje * maxSpeed * Time.deltaTime);
 		}

@@ -349,6 +349,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Clamp01(float value) { return Math.Clamp(value, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}

@@ -17,8 +17,9 @@ namespace UnityStandardAssets.Vehicles.Car
 
         private void FixedUpdate()
         {
-            float h = CrossPlatformInputManager.GetAxis("Horizontal");
-            float v = CrossPlatformInputManager.GetAxis("Vertical");
+            // The on-screen buttons' values (the fields h and v) add to the axes.
+            float h = CrossPlatformInputManager.GetAxis("Horizontal") + this.h;
+            float v = CrossPlatformInputManager.GetAxis("Vertical") + this.v;
             // The vertical axis drives both accel and footbrake, and the handbrake is always 0.
             m_Car.Move(h, v, v, 0f);
         }
