@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): no ad network. A load succeeds
-// at once, unless NO_VIDEO_FILL=1 leaves rewarded-video requests unanswered; Show prints what was
-// shown and raises the ad's events.
+// at once, but with NO_VIDEO_FILL=1 a rewarded-video request gets no video and no answer; Show
+// prints what was shown and raises the ad's events.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -36,9 +36,8 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
 			unidad = adUnitId;
-			if (Environment.GetEnvironmentVariable("NO_VIDEO_FILL") == "1") return;
-			cargado = true;
-			OnAdLoaded?.Invoke(this, EventArgs.Empty);
+			cargado = Environment.GetEnvironmentVariable("NO_VIDEO_FILL") != "1";
+			if (cargado) OnAdLoaded?.Invoke(this, EventArgs.Empty);
 		}
 
 		public bool IsLoaded() { return cargado; }

@@ -3,6 +3,7 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -14,13 +15,17 @@ using Xunit;
 public abstract class Partida : IDisposable
 {
 	protected readonly StringWriter salida = new StringWriter();
-	private readonly string prefs = Path.GetTempFileName();
+	protected readonly string prefs = Path.GetTempFileName();
 
 	protected Partida()
 	{
 		PlayerPrefs.UseFile(prefs);
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1f;
+		Globale.sonido = Globale.vibracion = true;
+		Globale.animal_act = 1;
+		CrossPlatformInputManager.SetAxis("Horizontal", 0f);
+		CrossPlatformInputManager.SetAxis("Vertical", 0f);
 		Console.SetOut(salida);
 		Escenas.Registra();
 	}
@@ -28,6 +33,8 @@ public abstract class Partida : IDisposable
 	public void Dispose()
 	{
 		File.Delete(prefs);
+		Environment.SetEnvironmentVariable("OFFLINE", null);
+		Environment.SetEnvironmentVariable("NO_VIDEO_FILL", null);
 	}
 
 	protected static void Carga(string escena)
@@ -46,4 +53,18 @@ public abstract class Partida : IDisposable
 	protected static GameObject Objeto(string nombre) => Consola.Busca(nombre);
 
 	protected static string Texto(string nombre) => Objeto(nombre).GetComponent<Text>().text;
+
+	protected static string Imagen(string nombre) => Objeto(nombre).GetComponent<Image>().sprite.name;
+
+	protected static bool Activo(string nombre) => Objeto(nombre).activeInHierarchy;
+
+	protected static int Monedas => PlayerPrefs.GetInt("dineroFull", 0);
+
+	// A task of the Game scene, its info dialog closed.
+	protected static void Juega(int accion)
+	{
+		Globale.accion_act = accion;
+		Carga("Game");
+		Ejecuta("call Game OnOk");
+	}
 }
