@@ -41,7 +41,15 @@ public static class Consola
 		}
 		string escena = SceneManager.GetActiveScene().name;
 		List<string> antes = Estado();
-		string error = Orden(p);
+		string error;
+		try
+		{
+			error = Orden(p);
+		}
+		catch (FormatException)
+		{
+			error = "not a number in: " + linea;
+		}
 		if (error != null)
 		{
 			Console.WriteLine(error);
