@@ -208,7 +208,7 @@ namespace UnityEngine
 
 		internal bool Ready => !stopped && Engine.frame > frame && Engine.time >= hasta - 1e-4;
 
-		// Runs to the next yield; false when the routine has ended.
+		// Runs to the next yield; stopped once the routine has ended.
 		internal void Step()
 		{
 			try
