@@ -14,7 +14,7 @@ public static class Escenas
 {
 	// Popups and panels that a script opens later start hidden.
 	static readonly string[] ocultos = { "emergento", "emergente_buy", "emergente_suficiente", "loading", "tap_unlock",
-		"panel_pausa", "panel_cambio_tercio", "panel_success", "initGameObject" };
+		"panel_pausa", "panel_cambio_tercio", "panel_success" };
 
 	public static void Registra()
 	{
@@ -132,7 +132,7 @@ public static class Escenas
 	static void Rellena()
 	{
 		Dictionary<string, Object> arte = new Dictionary<string, Object>();
-		foreach (MonoBehaviour b in Engine.Objects.ToList().SelectMany(g => g.GetComponentsInChildren<MonoBehaviour>().Where(c => c.gameObject == g)))
+		foreach (MonoBehaviour b in Engine.Objects.ToList().SelectMany(Consola.Comportamientos))
 		{
 			foreach (var campo in b.GetType().GetFields().Where(f => !f.IsStatic))
 			{
@@ -156,8 +156,7 @@ public static class Escenas
 			if (!arte.TryGetValue(nombre, out Object asset)) arte[nombre] = asset = (Object)Activator.CreateInstance(tipo, nombre);
 			return asset;
 		}
-		GameObject objeto = Engine.Objects.FirstOrDefault(g => g.name == nombre);
-		objeto ??= Objeto(nombre);
+		GameObject objeto = Consola.Busca(nombre) ?? Objeto(nombre);
 		return tipo == typeof(GameObject) ? objeto : objeto.GetComponent(tipo) ?? objeto.AddComponent(tipo);
 	}
 }

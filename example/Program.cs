@@ -81,13 +81,12 @@ public static class Consola
 		switch (p[0])
 		{
 			case "call":
-				MethodInfo metodo = p.Length < 3 ? null : Comportamientos(objeto).Select(b => b.GetType().GetMethod(p[2])).FirstOrDefault(m => m != null);
+				var (script, metodo) = Comportamientos(objeto).Select(b => (b, p.Length < 3 ? null : b.GetType().GetMethod(p[2]))).FirstOrDefault(x => x.Item2 != null);
 				if (metodo == null) return "no method " + (p.Length < 3 ? "given" : p[2]) + " on " + p[1];
-				ParameterInfo[] parametros = metodo.GetParameters();
-				object[] args = parametros.Select(x => Convert.ChangeType(p.Length > 3 ? p[3] : "0", x.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+				object[] args = metodo.GetParameters().Select(x => Convert.ChangeType(p.Length > 3 ? p[3] : "0", x.ParameterType, CultureInfo.InvariantCulture)).ToArray();
 				try
 				{
-					metodo.Invoke(Comportamientos(objeto).First(b => metodo.DeclaringType.IsInstanceOfType(b)), args);
+					metodo.Invoke(script, args);
 				}
 				catch (TargetInvocationException e) { Console.WriteLine("Exception: " + e.InnerException); }
 				return null;
@@ -132,7 +131,8 @@ public static class Consola
 		return Engine.Objects.Where(g => g.name == nombre).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
 	}
 
-	static IEnumerable<MonoBehaviour> Comportamientos(GameObject g)
+	// The scripts on the object itself.
+	internal static IEnumerable<MonoBehaviour> Comportamientos(GameObject g)
 	{
 		return g.GetComponentsInChildren<MonoBehaviour>().Where(b => b.gameObject == g);
 	}
