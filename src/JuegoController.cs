@@ -152,7 +152,7 @@ public class JuegoController : MonoBehaviour
         else
         {
             Time.timeScale = 1f;
-            AudioListener.volume = 1f;
+            AudioListener.volume = Globale.sonido ? 1f : 0f;
             Globale.juego_pausado = false;
 
 
@@ -489,12 +489,12 @@ public class JuegoController : MonoBehaviour
         if (Input.GetKeyUp(KeyCode.Escape))
         {
 
-            // Escape toggles between pause and resume.
+            // Escape toggles between pause and resume; a pause that another panel holds stays.
             if (!Globale.juego_pausado)
             {
                 pausa_juego();
             }
-            else
+            else if (panel_pausa.activeInHierarchy)
             {
                 restaura_juego();
             }

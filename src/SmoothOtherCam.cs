@@ -17,7 +17,7 @@ public class SmoothOtherCam : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		// Create a postion the camera is aiming for.
-		Vector3 targetCamPos = target.position;
+		Vector3 targetCamPos = target.position + offset;
 
 		// Smoothly interpolate between the camera's current position
 		// and it's target position.

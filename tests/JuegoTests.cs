@@ -33,13 +33,20 @@ public class JuegoTests : Partida
 		Ejecuta("call Game OnOk");
 		Assert.False(Activo("dialogo_info"));
 		Assert.Equal(1f, Time.timeScale);
+		Globale.tiene_info = Globale.sonido = false;
+		Carga("Game");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0f, AudioListener.volume);
 	}
 
 	[Fact]
 	public void Escape_pausa_y_reanuda_y_el_reloj_no_corre_en_pausa_ni_baja_de_cero_reinicia_recarga_y_exit_va_a_Inicio()
 	{
-		Juega(1);
+		Globale.accion_act = 1;
+		Carga("Game");
 		Ejecuta("escape");
+		Assert.Equal(0f, Time.timeScale);
+		Ejecuta("call Game OnOk", "escape");
 		Assert.True(Activo("panel_pausa"));
 		float tiempo = Globale.tiempo_juego;
 		Ejecuta("wait 1");
@@ -187,6 +194,7 @@ public class JuegoTests : Partida
 		camara.eulerAngles = new Vector3(30f, 45f, 10f);
 		Ejecuta("move player 300 332.6 250", "wait 1");
 		Assert.True(camara.position.x > 290f);
+		Assert.Equal(345f, camara.position.y, 1);
 		Assert.Equal(new Vector3(0f, 45f, 0f), camara.eulerAngles);
 		Ejecuta("call Game NextCamera");
 		Assert.True(Activo("camara2"));

@@ -22,7 +22,7 @@ public abstract class Partida : IDisposable
 		PlayerPrefs.UseFile(prefs);
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1f;
-		Globale.sonido = Globale.vibracion = true;
+		Globale.sonido = Globale.vibracion = Globale.tiene_info = true;
 		Globale.animal_act = 1;
 		CrossPlatformInputManager.SetAxis("Horizontal", 0f);
 		CrossPlatformInputManager.SetAxis("Vertical", 0f);
