@@ -106,7 +106,7 @@ public class SeleccionController : MonoBehaviour {
 	}
 
 	private void init_video(){
-		// With no connection, no ad instance is taken and rewardBasedVideo stays null.
+		// With no connection, no ad instance is taken: rewardBasedVideo stays null until OnVideo runs online.
 		if(!AndroidNativeFunctions.isConnectInternet())
 		{
 			tiene_publi_video = false;
@@ -202,11 +202,15 @@ public class SeleccionController : MonoBehaviour {
 		print ("HandleRewardBasedVideoLeftApplication event received");
 	}
 
-	void OnDisable(){
-		if(AndroidNativeFunctions.isConnectInternet() && rewardBasedVideo != null){
+	void OnDestroy(){
+		if(rewardBasedVideo != null){
 			rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded_v;
+			rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad_v;
+			rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened_v;
+			rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted_v;
 			rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded_v;
 			rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed_v;
+			rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication_v;
 		}
 	}
 
@@ -451,6 +455,9 @@ public class SeleccionController : MonoBehaviour {
 	public void OnVideo(){
 		if(AndroidNativeFunctions.isConnectInternet())
 		{
+			if(rewardBasedVideo == null){
+				init_video();
+			}
 			if(rewardBasedVideo.IsLoaded())
 			{
 				rewardBasedVideo.Show();

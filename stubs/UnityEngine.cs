@@ -113,6 +113,7 @@ namespace UnityEngine
 		internal void Destroy()
 		{
 			SetActive(false);
+			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) b.Call("OnDestroy");
 			destroyed = true;
 			components.ForEach(c => c.destroyed = true);
 			Engine.objects.Remove(this);

@@ -89,5 +89,9 @@ public class SeleccionTests : Partida
 		Assert.Contains("Toast: You need internet connection", salida.ToString());
 		Assert.False(Activo("emergente_buy"));
 		Assert.Equal(200, Monedas);
+		Environment.SetEnvironmentVariable("OFFLINE", null);
+		Ejecuta("call Seleccion OnVideo");
+		Assert.Equal(300, Monedas);
+		Assert.Equal(2, salida.ToString().Split("HandleRewardBasedVideoStarted").Length - 1);
 	}
 }
