@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Assertions;
 
 public class DrawWaypointGizmos_Script : MonoBehaviour
 {
@@ -9,7 +8,7 @@ public class DrawWaypointGizmos_Script : MonoBehaviour
 		// The result includes this object's own transform, so the root also gets a sphere.
 		Transform[] transforms = gameObject.GetComponentsInChildren<Transform> ();		
 		foreach (Transform objeto in transforms) {
-			Gizmos.DrawSphere (objeto.position, 1f);;
+			Gizmos.DrawSphere (objeto.position, 1f);
 		}
 	}
 

@@ -442,8 +442,3 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene() { return new Scene { name = Engine.activeScene }; }
 	}
 }
-
-namespace UnityEngine.Assertions
-{
-	public static class Assert { }
-}
