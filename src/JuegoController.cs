@@ -134,8 +134,6 @@ public class JuegoController : MonoBehaviour
 
         inicia_terreno();
 
-        humo.GetComponent<ParticleSystem>();
-
         // Time limit in seconds for the current task.
         Globale.tiempo_juego = establece_tiempos();
 
@@ -472,7 +470,7 @@ public class JuegoController : MonoBehaviour
             }
         }
 
-        animalete.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
+        animalete.constraints = RigidbodyConstraints.FreezeAll;
 
     }
 

@@ -47,6 +47,6 @@ public class SplashController : MonoBehaviour
     void rotacion()
     {
         // 720 degrees per second, two full turns each second, independent of frame rate.
-        rota.GetComponent<Transform>().Rotate(Vector3.back, 720f * Time.deltaTime);
+        rota.transform.Rotate(Vector3.back, 720f * Time.deltaTime);
     }
 }
