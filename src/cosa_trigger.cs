@@ -134,7 +134,7 @@ public class cosa_trigger : MonoBehaviour {
 
 
 
-		return "BEST: " + string.Format ("{0:00}." + "{1:00}", minutes, seconds);
+		return "BEST: " + string.Format ("{0:00}.{1:00}", minutes, seconds);
 	}
 
 	void reproduce_sonido (AudioSource soni)	{	

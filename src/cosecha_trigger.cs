@@ -76,7 +76,7 @@ public class cosecha_trigger : MonoBehaviour {
 
 
 
-		return "BEST: " + string.Format ("{0:00}." + "{1:00}", minutes, seconds);
+		return "BEST: " + string.Format ("{0:00}.{1:00}", minutes, seconds);
 	}
 
 	void reproduce_sonido (AudioSource soni)	{	
