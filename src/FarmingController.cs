@@ -110,26 +110,26 @@ public class FarmingController : MonoBehaviour
     public string ReadBestTime(int task)
     {
 
-        float savedSpeed = 0f;
+        float savedTime = 0f;
         if (task == 1)
         {
             mejor1 = PlayerPrefs.GetFloat("best1", 0f);
-            savedSpeed = mejor1;
+            savedTime = mejor1;
 
         }
         else if (task == 2)
         {
             mejor2 = PlayerPrefs.GetFloat("best2", 0f);
-            savedSpeed = mejor2;
+            savedTime = mejor2;
         }
         else if (task == 3)
         {
             mejor3 = PlayerPrefs.GetFloat("best3", 0f);
-            savedSpeed = mejor3;
+            savedTime = mejor3;
         }
 
         //display
-        if (savedSpeed == 0)
+        if (savedTime == 0)
         {
             return "--.--";
         }
@@ -137,8 +137,8 @@ public class FarmingController : MonoBehaviour
 
         // Seconds split into minutes and whole seconds, e.g. 125.7 gives 02.05; fractions are
         // dropped.
-        float minutes = Mathf.Floor(savedSpeed / 60);
-        float seconds = Mathf.Floor(savedSpeed % 60);
+        float minutes = Mathf.Floor(savedTime / 60);
+        float seconds = Mathf.Floor(savedTime % 60);
 
         return string.Format("{0:00}.{1:00}", minutes, seconds);
     }

@@ -98,10 +98,10 @@ public class SeleccionController : MonoBehaviour {
 			esta5bloqueado = false;
 		}
 
-		// Expected to be 1–5. Any other value matches no case in inicia_tractor or OnDone, so the
+		// Expected to be 1–5. Any other value matches no case in inicia_animal or OnDone, so the
 		// view and the OK action stay unchanged.
 		animalActual = Globale.animal_act;
-		inicia_tractor ();
+		inicia_animal ();
 		init_video ();
 	}
 
@@ -218,7 +218,7 @@ public class SeleccionController : MonoBehaviour {
 	/// A locked animal shows the l sprite and the unlock prompt, and disables OK. An unlocked one
 	/// shows the b sprite and enables OK.
 	/// </summary>
-	private void inicia_tractor(){
+	private void inicia_animal(){
 		switch (animalActual) {
 		case 1:
 			if (esta1bloqueado) {
@@ -374,7 +374,7 @@ public class SeleccionController : MonoBehaviour {
 		} else {
 			animalActual = 5;
 		}
-		inicia_tractor ();
+		inicia_animal ();
 	}
 
 	public void OnDer(){
@@ -384,7 +384,7 @@ public class SeleccionController : MonoBehaviour {
 		} else {
 			animalActual = 1;
 		}
-		inicia_tractor ();
+		inicia_animal ();
 	}
 
 	public void OnTapUnlock(){
@@ -394,29 +394,29 @@ public class SeleccionController : MonoBehaviour {
 			break;
 		case 2:
 			if(esta2bloqueado){
-				desbloquea_tractor();
+				desbloquea_animal();
 			}
 			break;
 		case 3:
 			if(esta3bloqueado){
-				desbloquea_tractor();
+				desbloquea_animal();
 			}
 			break;
 		case 4:
 			if(esta4bloqueado){
-				desbloquea_tractor();
+				desbloquea_animal();
 			}
 			break;
 		case 5:
 			if(esta5bloqueado){
-				desbloquea_tractor();
+				desbloquea_animal();
 			}
 			break;
 		}
 	}
 
 	public void OnYes(){
-		// These prices must match those shown by desbloquea_tractor. Example: with 1200 coins,
+		// These prices must match those shown by desbloquea_animal. Example: with 1200 coins,
 		// animal 3 (1500) opens the not-enough popup; with 1800 coins, the purchase leaves 300.
 		precio_objetivo = get_precio_objetivo ();
 		if (moneyActual >= precio_objetivo) {
@@ -438,7 +438,7 @@ public class SeleccionController : MonoBehaviour {
 			// Saved at once so the unlock and the deduction are stored together.
 			PlayerPrefs.Save ();
 			dinerito.text = moneyActual.ToString();
-			inicia_tractor ();
+			inicia_animal ();
 			emergente_buy.SetActive(false);
 			emergente_suficiente.SetActive(false);
 		} else {
@@ -486,7 +486,7 @@ public class SeleccionController : MonoBehaviour {
 		}
 	}
 
-	private void desbloquea_tractor(){
+	private void desbloquea_animal(){
 		if (animalActual == 2) {
 			// Shown prices must match get_precio_objetivo.
 			pregunta_precio.text = "1000";
