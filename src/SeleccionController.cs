@@ -106,7 +106,8 @@ public class SeleccionController : MonoBehaviour {
 	}
 
 	private void init_video(){
-		// With no connection, no ad instance is taken: rewardBasedVideo stays null until OnVideo runs online.
+		// With no connection, no ad instance is taken: rewardBasedVideo stays null until OnVideo
+		// runs online.
 		if(!AndroidNativeFunctions.isConnectInternet())
 		{
 			tiene_publi_video = false;
